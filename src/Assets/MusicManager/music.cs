@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class music : MonoBehaviour
+{
+    private void Awake()
+    {
+        DontDestroyOnLoad(this.gameObject);
+    }   
+}
