@@ -1,0 +1,224 @@
+// Stand-in for the Unity engine: only the members that the game and its start call.
+// Engine is the host's side: it registers scenes, loads them and runs frames.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+
+namespace UnityEngine
+{
+    public static class Engine
+    {
+        public static readonly List<GameObject> scene = new();
+        public static readonly Dictionary<string, Action> scenes = new();
+        public static string active, pending;
+
+        // One frame: a pending load first, then Start for new scripts, then Update for all.
+        public static void Frame(float seconds)
+        {
+            if (pending != null)
+            {
+                scene.RemoveAll(g => !g.kept);
+                active = pending;
+                pending = null;
+                scenes[active]();
+            }
+            Time.deltaTime = seconds * Time.timeScale;
+            var scripts = Object.FindObjectsOfType<MonoBehaviour>();
+            foreach (var s in scripts.Where(s => !s.started))
+            {
+                s.started = true;
+                Call(s, "Start");
+            }
+            foreach (var s in scripts) Call(s, "Update");
+        }
+
+        internal static void Call(Component c, string method) =>
+            c.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(c, null);
+    }
+
+    public class Object
+    {
+        public virtual string name { get; set; }
+        public static implicit operator bool(Object o) => o is not null;
+        public static void DontDestroyOnLoad(Object o) => ((GameObject)o).kept = true;
+        public static T[] FindObjectsOfType<T>() => Engine.scene.SelectMany(g => g.components).OfType<T>().ToArray();
+    }
+
+    public class GameObject : Object
+    {
+        internal readonly List<Component> components = new();
+        internal bool kept;
+        public int layer;
+        public Transform transform { get; }
+
+        public GameObject(string name)
+        {
+            this.name = name;
+            Engine.scene.Add(this);
+            transform = AddComponent<Transform>();
+        }
+
+        public T AddComponent<T>() where T : Component, new()
+        {
+            var c = new T { gameObject = this };
+            components.Add(c);
+            Engine.Call(c, "Awake");
+            return c;
+        }
+    }
+
+    public class Component : Object
+    {
+        public GameObject gameObject { get; internal set; }
+        public Transform transform => gameObject.transform;
+        public override string name { get => gameObject.name; set => gameObject.name = value; }
+    }
+
+    public class Transform : Component
+    {
+        public Vector3 position;
+        public Transform parent;
+    }
+
+    public class Behaviour : Component
+    {
+        public bool enabled = true;
+    }
+
+    public class MonoBehaviour : Behaviour
+    {
+        internal bool started;
+    }
+
+    public class Collider2D : Behaviour { }
+
+    public class AudioSource : Behaviour
+    {
+        public bool isPlaying { get; private set; }
+        public void Play() => isPlaying = true;
+        public void Stop() => isPlaying = false;
+    }
+
+    public record struct Vector3(float x, float y, float z)
+    {
+        public static Vector3 operator +(Vector3 a, Vector3 b) => new(a.x + b.x, a.y + b.y, a.z + b.z);
+
+        public static float Distance(Vector3 a, Vector3 b) =>
+            MathF.Sqrt((a.x - b.x) * (a.x - b.x) + (a.y - b.y) * (a.y - b.y) + (a.z - b.z) * (a.z - b.z));
+
+        public static Vector3 MoveTowards(Vector3 from, Vector3 to, float step)
+        {
+            var d = Distance(from, to);
+            if (d <= step) return to;
+            var k = step / d;
+            return new(from.x + (to.x - from.x) * k, from.y + (to.y - from.y) * k, from.z + (to.z - from.z) * k);
+        }
+    }
+
+    public record struct Vector3Int(int x, int y, int z)
+    {
+        public static implicit operator Vector3(Vector3Int v) => new(v.x, v.y, v.z);
+    }
+
+    public record struct BoundsInt(Vector3Int min, Vector3Int max)
+    {
+        public IEnumerable<Vector3Int> allPositionsWithin
+        {
+            get
+            {
+                for (var z = min.z; z <= max.z; z++)
+                    for (var y = min.y; y <= max.y; y++)
+                        for (var x = min.x; x <= max.x; x++)
+                            yield return new(x, y, z);
+            }
+        }
+    }
+
+    public record struct LayerMask(int value)
+    {
+        public static implicit operator LayerMask(int value) => new(value);
+    }
+
+    public static class Mathf
+    {
+        public static float Abs(float f) => Math.Abs(f);
+    }
+
+    public static class Debug
+    {
+        public static void Log(object message) => Console.WriteLine(message);
+    }
+
+    public static class Time
+    {
+        public static float deltaTime, timeScale = 1;
+    }
+
+    public static class Input
+    {
+        public static readonly Dictionary<string, float> axes = new();
+        public static float GetAxisRaw(string axis) => axes.GetValueOrDefault(axis);
+    }
+
+    public static class Physics2D
+    {
+        public static Collider2D OverlapCircle(Vector3 point, float radius, LayerMask mask) =>
+            Object.FindObjectsOfType<Collider2D>().FirstOrDefault(c =>
+                (mask.value >> c.gameObject.layer & 1) == 1 && Vector3.Distance(c.transform.position, point) <= radius);
+    }
+}
+
+namespace UnityEngine.UI
+{
+    public class Text : Behaviour
+    {
+        public string text;
+    }
+}
+
+namespace UnityEngine.Tilemaps
+{
+    public class GridLayout : Behaviour
+    {
+        public Vector3 cellSize = new(1, 1, 1);
+
+        public Vector3Int WorldToCell(Vector3 p) =>
+            new((int)MathF.Floor(p.x / cellSize.x), (int)MathF.Floor(p.y / cellSize.y), (int)MathF.Floor(p.z / cellSize.z));
+    }
+
+    public class Tilemap : GridLayout
+    {
+        readonly Dictionary<Vector3Int, TileBase> tiles = new();
+
+        public BoundsInt cellBounds => new(
+            new(tiles.Keys.Min(p => p.x), tiles.Keys.Min(p => p.y), tiles.Keys.Min(p => p.z)),
+            new(tiles.Keys.Max(p => p.x), tiles.Keys.Max(p => p.y), tiles.Keys.Max(p => p.z)));
+
+        public bool HasTile(Vector3Int p) => tiles.ContainsKey(p);
+        public TileBase GetTile(Vector3Int p) => tiles.GetValueOrDefault(p);
+        public void SetTile(Vector3Int p, TileBase tile) => tiles[p] = tile;
+    }
+
+    public class TileBase : Object { }
+
+    public class AnimatedTile : TileBase { }
+}
+
+namespace UnityEngine.SceneManagement
+{
+    public static class SceneManager
+    {
+        public static void LoadScene(string name) => Engine.pending = name;
+    }
+}
+
+namespace UnityEngine.EventSystems
+{
+    public interface IPointerClickHandler
+    {
+        void OnPointerClick(PointerEventData eventData);
+    }
+
+    public class PointerEventData { }
+}
