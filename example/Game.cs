@@ -1,0 +1,158 @@
+// The start: does the engine's part for the game in src/Assets. It builds the scenes in code,
+// feeds keys from standard input, runs frames and shows each screen as a line of text.
+using System;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.SceneManagement;
+using UnityEngine.Tilemaps;
+using UnityEngine.UI;
+using Object = UnityEngine.Object;
+
+public static class Game
+{
+    const int Wall = 8, Portal = 9;
+    const float Frame = 0.001f;
+
+    // '#' wall, '.' ice, 'P' the player's start on ice, 'O' the portal.
+    static readonly string[] Level1 =
+    {
+        "#############",
+        "#P...########",
+        "####....#####",
+        "#######....O#",
+        "#############",
+    };
+    static readonly string[] Level2 =
+    {
+        "###################",
+        "#P....#############",
+        "#####.....#########",
+        "#########.....#####",
+        "#############....O#",
+        "###################",
+    };
+
+    public static void Main()
+    {
+        Start();
+        Console.WriteLine(Screen());
+        for (int k; (k = Console.Read()) >= 0;)
+            if ("wasdcr".Contains((char)k)) Console.WriteLine(Key((char)k));
+    }
+
+    public static void Start()
+    {
+        Engine.scenes["Title"] = Title;
+        // On Level 1 the ice lies one row above the player's row, as BreakingIce reads it.
+        Engine.scenes["Level1"] = () => Level(Level1, 1f, 1, "Level 1", "0/12");
+        Engine.scenes["Level2"] = () => Level(Level2, 1.021f, 0, "Level 2", "0/19");
+        SceneManager.LoadScene("Title");
+        Settle();
+    }
+
+    // w, a, s, d raise an axis for one frame; c clicks Play; r presses Restart.
+    public static string Key(char key)
+    {
+        if (key == 'c') foreach (var p in Object.FindObjectsOfType<Play>()) p.OnPointerClick(new PointerEventData());
+        if (key == 'r') foreach (var gm in Object.FindObjectsOfType<GameManager>()) gm.Restart();
+        if (key is 'w' or 's') Input.axes["Vertical"] = key == 'w' ? 1 : -1;
+        if (key is 'a' or 'd') Input.axes["Horizontal"] = key == 'd' ? 1 : -1;
+        Engine.Frame(Frame);
+        Input.axes.Clear();
+        Settle();
+        return Screen();
+    }
+
+    // Runs frames until nothing moves and no scene is waiting to load.
+    static void Settle()
+    {
+        string Where() => string.Join(" ", Object.FindObjectsOfType<Transform>().Select(t => t.position));
+        for (string was = null, now = Where(); now != was || Engine.pending != null; was = now, now = Where())
+            Engine.Frame(Frame);
+    }
+
+    public static string Screen()
+    {
+        var line = Engine.active;
+        var gm = Object.FindObjectsOfType<GameManager>().FirstOrDefault();
+        if (gm)
+        {
+            var cell = Object.FindObjectsOfType<BreakingIce>()[0].grid.WorldToCell(Object.FindObjectsOfType<Player>()[0].transform.position);
+            line += $" | {gm.scoreText.text} | {gm.level_points.text}";
+            if (gm.gameOverText.enabled) line += " | " + gm.gameOverText.text;
+            if (gm.winner.enabled) line += " | " + gm.winner.text;
+            line += $" | cell {cell.x},{cell.y}";
+        }
+        return line + " | playing: " + string.Join(", ", Object.FindObjectsOfType<AudioSource>().Where(a => a.isPlaying).Select(a => a.name));
+    }
+
+    static void Title()
+    {
+        var m = new GameObject("music");
+        m.AddComponent<AudioSource>().Play();
+        m.AddComponent<music>();
+        new GameObject("Play").AddComponent<Play>();
+    }
+
+    static void Level(string[] rows, float height, int iceRow, string level, string counter)
+    {
+        var size = new Vector3(1.021f, height, 1);
+        var grid = new GameObject("Grid").AddComponent<GridLayout>();
+        var ice = new GameObject("thin ice").AddComponent<Tilemap>();
+        grid.cellSize = ice.cellSize = size;
+        var tile = new TileBase { name = "ice" };
+        var player = new GameObject("Player").AddComponent<Player>();
+        player.icon = new GameObject("icon").transform;
+        player.hpivot = new GameObject("hpivot").transform;
+        for (var r = 0; r < rows.Length; r++)
+            for (var x = 0; x < rows[r].Length; x++)
+            {
+                var y = rows.Length - 1 - r;
+                var at = new Vector3((x + .5f) * size.x, (y + .5f) * size.y, 0);
+                var c = rows[r][x];
+                if (c is '#' or 'O')
+                {
+                    var g = new GameObject(c == '#' ? "wall" : "portal") { layer = c == '#' ? Wall : Portal };
+                    g.AddComponent<Collider2D>();
+                    g.transform.position = at;
+                }
+                if (c is '.' or 'P') ice.SetTile(new Vector3Int(x, y + iceRow, 0), tile);
+                if (c == 'P') player.transform.position = player.icon.position = player.hpivot.position = at;
+            }
+        player.speed = 1000;
+        player.block = 1 << Wall;
+        player.portal = 1 << Portal;
+        var breaker = new GameObject("ice breaker").AddComponent<IceBreaker>();
+        breaker.transform.position = player.transform.position;
+        breaker.Player = player.breaker = player.transform;
+        var gm = new GameObject("GameManager").AddComponent<GameManager>();
+        gm.scoreText = Text("Points:0");
+        gm.level_points = Text(counter);
+        gm.gameOverText = Text("Game Over", false);
+        gm.winner = Text("You win!", false);
+        gm.Level = player.currentlvl = Text(level);
+        gm.moving = new GameObject("moving").AddComponent<AudioSource>();
+        gm.death = new GameObject("death").AddComponent<AudioSource>();
+        gm.backgroundmusic = new GameObject("background music").AddComponent<AudioSource>();
+        gm.backgroundmusic.Play();
+        player.gameManager = gm;
+        var melt = new GameObject("BreakingIce").AddComponent<BreakingIce>();
+        melt.grid = grid;
+        melt.thin_ice = ice;
+        melt.Player_pos = player.transform;
+        melt.Breaker_pos = breaker.transform;
+        melt.currentlvl = gm.Level;
+        melt.gm = gm;
+        melt.water = new AnimatedTile();
+        melt.f_tile = new();
+    }
+
+    static Text Text(string text, bool shown = true)
+    {
+        var t = new GameObject(text).AddComponent<Text>();
+        t.text = text;
+        t.enabled = shown;
+        return t;
+    }
+}
