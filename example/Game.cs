@@ -3,7 +3,6 @@
 using System;
 using System.Linq;
 using UnityEngine;
-using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
 using UnityEngine.Tilemaps;
 using UnityEngine.UI;
@@ -54,7 +53,7 @@ public static class Game
     // w, a, s, d raise an axis for one frame; c clicks Play; r presses Restart.
     public static string Key(char key)
     {
-        if (key == 'c') foreach (var p in Object.FindObjectsOfType<Play>()) p.OnPointerClick(new PointerEventData());
+        if (key == 'c') foreach (var p in Object.FindObjectsOfType<Play>()) p.OnPointerClick(new());
         if (key == 'r') foreach (var gm in Object.FindObjectsOfType<GameManager>()) gm.Restart();
         if (key is 'w' or 's') Input.axes["Vertical"] = key == 'w' ? 1 : -1;
         if (key is 'a' or 'd') Input.axes["Horizontal"] = key == 'd' ? 1 : -1;
@@ -74,47 +73,42 @@ public static class Game
 
     public static string Screen()
     {
-        var line = Engine.active;
-        var gm = Object.FindObjectsOfType<GameManager>().FirstOrDefault();
-        if (gm)
+        var shown = Object.FindObjectsOfType<Text>().Where(t => t.enabled).Select(t => t.text);
+        foreach (var ice in Object.FindObjectsOfType<BreakingIce>())
         {
-            var cell = Object.FindObjectsOfType<BreakingIce>()[0].grid.WorldToCell(Object.FindObjectsOfType<Player>()[0].transform.position);
-            line += $" | {gm.scoreText.text} | {gm.level_points.text}";
-            if (gm.gameOverText.enabled) line += " | " + gm.gameOverText.text;
-            if (gm.winner.enabled) line += " | " + gm.winner.text;
-            line += $" | cell {cell.x},{cell.y}";
+            var cell = ice.grid.WorldToCell(ice.Player_pos.position);
+            shown = shown.Append($"cell {cell.x},{cell.y}");
         }
-        return line + " | playing: " + string.Join(", ", Object.FindObjectsOfType<AudioSource>().Where(a => a.isPlaying).Select(a => a.name));
+        var playing = Object.FindObjectsOfType<AudioSource>().Where(a => a.isPlaying).Select(a => a.name);
+        return string.Join(" | ", shown.Prepend(Engine.active).Append("playing: " + string.Join(", ", playing)));
     }
 
     static void Title()
     {
-        var m = new GameObject("music");
-        m.AddComponent<AudioSource>().Play();
-        m.AddComponent<music>();
-        new GameObject("Play").AddComponent<Play>();
+        var m = Add<AudioSource>("music");
+        m.Play();
+        m.gameObject.AddComponent<music>();
+        Add<Play>("Play");
     }
 
     static void Level(string[] rows, float height, int iceRow, string level, string counter)
     {
-        var size = new Vector3(1.021f, height, 1);
-        var grid = new GameObject("Grid").AddComponent<GridLayout>();
-        var ice = new GameObject("thin ice").AddComponent<Tilemap>();
-        grid.cellSize = ice.cellSize = size;
+        var grid = Add<GridLayout>("Grid");
+        var ice = Add<Tilemap>("thin ice");
+        var size = grid.cellSize = ice.cellSize = new Vector3(1.021f, height, 1);
         var tile = new TileBase { name = "ice" };
-        var player = new GameObject("Player").AddComponent<Player>();
+        var player = Add<Player>("Player");
         player.icon = new GameObject("icon").transform;
         player.hpivot = new GameObject("hpivot").transform;
         for (var r = 0; r < rows.Length; r++)
             for (var x = 0; x < rows[r].Length; x++)
             {
-                var y = rows.Length - 1 - r;
+                var (c, y) = (rows[r][x], rows.Length - 1 - r);
                 var at = new Vector3((x + .5f) * size.x, (y + .5f) * size.y, 0);
-                var c = rows[r][x];
                 if (c is '#' or 'O')
                 {
-                    var g = new GameObject(c == '#' ? "wall" : "portal") { layer = c == '#' ? Wall : Portal };
-                    g.AddComponent<Collider2D>();
+                    var g = Add<Collider2D>(c == '#' ? "wall" : "portal");
+                    g.gameObject.layer = c == '#' ? Wall : Portal;
                     g.transform.position = at;
                 }
                 if (c is '.' or 'P') ice.SetTile(new Vector3Int(x, y + iceRow, 0), tile);
@@ -123,36 +117,31 @@ public static class Game
         player.speed = 1000;
         player.block = 1 << Wall;
         player.portal = 1 << Portal;
-        var breaker = new GameObject("ice breaker").AddComponent<IceBreaker>();
+        var breaker = Add<IceBreaker>("ice breaker");
         breaker.transform.position = player.transform.position;
         breaker.Player = player.breaker = player.transform;
-        var gm = new GameObject("GameManager").AddComponent<GameManager>();
+        var gm = player.gameManager = Add<GameManager>("GameManager");
         gm.scoreText = Text("Points:0");
         gm.level_points = Text(counter);
         gm.gameOverText = Text("Game Over", false);
         gm.winner = Text("You win!", false);
         gm.Level = player.currentlvl = Text(level);
-        gm.moving = new GameObject("moving").AddComponent<AudioSource>();
-        gm.death = new GameObject("death").AddComponent<AudioSource>();
-        gm.backgroundmusic = new GameObject("background music").AddComponent<AudioSource>();
+        gm.moving = Add<AudioSource>("moving");
+        gm.death = Add<AudioSource>("death");
+        gm.backgroundmusic = Add<AudioSource>("background music");
         gm.backgroundmusic.Play();
-        player.gameManager = gm;
-        var melt = new GameObject("BreakingIce").AddComponent<BreakingIce>();
-        melt.grid = grid;
-        melt.thin_ice = ice;
-        melt.Player_pos = player.transform;
-        melt.Breaker_pos = breaker.transform;
-        melt.currentlvl = gm.Level;
-        melt.gm = gm;
-        melt.water = new AnimatedTile();
-        melt.f_tile = new();
+        var melt = Add<BreakingIce>("BreakingIce");
+        (melt.grid, melt.thin_ice, melt.Player_pos, melt.Breaker_pos) = (grid, ice, player.transform, breaker.transform);
+        (melt.currentlvl, melt.gm, melt.water, melt.f_tile) = (gm.Level, gm, new AnimatedTile(), new());
     }
 
     static Text Text(string text, bool shown = true)
     {
-        var t = new GameObject(text).AddComponent<Text>();
+        var t = Add<Text>(text);
         t.text = text;
         t.enabled = shown;
         return t;
     }
+
+    static T Add<T>(string name) where T : Component, new() => new GameObject(name).AddComponent<T>();
 }

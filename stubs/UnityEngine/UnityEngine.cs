@@ -75,21 +75,11 @@ namespace UnityEngine
         public override string name { get => gameObject.name; set => gameObject.name = value; }
     }
 
-    public class Transform : Component
-    {
-        public Vector3 position;
-        public Transform parent;
-    }
+    public class Transform : Component { public Vector3 position; public Transform parent; }
 
-    public class Behaviour : Component
-    {
-        public bool enabled = true;
-    }
+    public class Behaviour : Component { public bool enabled = true; }
 
-    public class MonoBehaviour : Behaviour
-    {
-        internal bool started;
-    }
+    public class MonoBehaviour : Behaviour { internal bool started; }
 
     public class Collider2D : Behaviour { }
 
@@ -104,15 +94,12 @@ namespace UnityEngine
     {
         public static Vector3 operator +(Vector3 a, Vector3 b) => new(a.x + b.x, a.y + b.y, a.z + b.z);
 
-        public static float Distance(Vector3 a, Vector3 b) =>
-            MathF.Sqrt((a.x - b.x) * (a.x - b.x) + (a.y - b.y) * (a.y - b.y) + (a.z - b.z) * (a.z - b.z));
+        public static float Distance(Vector3 a, Vector3 b) => new System.Numerics.Vector3(a.x - b.x, a.y - b.y, a.z - b.z).Length();
 
-        public static Vector3 MoveTowards(Vector3 from, Vector3 to, float step)
+        public static Vector3 MoveTowards(Vector3 a, Vector3 b, float step)
         {
-            var d = Distance(from, to);
-            if (d <= step) return to;
-            var k = step / d;
-            return new(from.x + (to.x - from.x) * k, from.y + (to.y - from.y) * k, from.z + (to.z - from.z) * k);
+            var d = Distance(a, b);
+            return d <= step ? b : new(a.x + (b.x - a.x) * step / d, a.y + (b.y - a.y) * step / d, a.z + (b.z - a.z) * step / d);
         }
     }
 
@@ -121,39 +108,21 @@ namespace UnityEngine
         public static implicit operator Vector3(Vector3Int v) => new(v.x, v.y, v.z);
     }
 
-    public record struct BoundsInt(Vector3Int min, Vector3Int max)
+    public record BoundsInt(Vector3Int min, Vector3Int max)
     {
-        public IEnumerable<Vector3Int> allPositionsWithin
-        {
-            get
-            {
-                for (var z = min.z; z <= max.z; z++)
-                    for (var y = min.y; y <= max.y; y++)
-                        for (var x = min.x; x <= max.x; x++)
-                            yield return new(x, y, z);
-            }
-        }
+        public IEnumerable<Vector3Int> allPositionsWithin =>
+            from z in Span(min.z, max.z) from y in Span(min.y, max.y) from x in Span(min.x, max.x) select new Vector3Int(x, y, z);
+
+        static IEnumerable<int> Span(int from, int to) => Enumerable.Range(from, to - from + 1);
     }
 
-    public record struct LayerMask(int value)
-    {
-        public static implicit operator LayerMask(int value) => new(value);
-    }
+    public record struct LayerMask(int value) { public static implicit operator LayerMask(int value) => new(value); }
 
-    public static class Mathf
-    {
-        public static float Abs(float f) => Math.Abs(f);
-    }
+    public static class Mathf { public static float Abs(float f) => Math.Abs(f); }
 
-    public static class Debug
-    {
-        public static void Log(object message) => Console.WriteLine(message);
-    }
+    public static class Debug { public static void Log(object message) => Console.WriteLine(message); }
 
-    public static class Time
-    {
-        public static float deltaTime, timeScale = 1;
-    }
+    public static class Time { public static float deltaTime, timeScale = 1; }
 
     public static class Input
     {
@@ -171,10 +140,7 @@ namespace UnityEngine
 
 namespace UnityEngine.UI
 {
-    public class Text : Behaviour
-    {
-        public string text;
-    }
+    public class Text : Behaviour { public string text; }
 }
 
 namespace UnityEngine.Tilemaps
@@ -191,9 +157,8 @@ namespace UnityEngine.Tilemaps
     {
         readonly Dictionary<Vector3Int, TileBase> tiles = new();
 
-        public BoundsInt cellBounds => new(
-            new(tiles.Keys.Min(p => p.x), tiles.Keys.Min(p => p.y), tiles.Keys.Min(p => p.z)),
-            new(tiles.Keys.Max(p => p.x), tiles.Keys.Max(p => p.y), tiles.Keys.Max(p => p.z)));
+        public BoundsInt cellBounds => new(Corner(Enumerable.Min), Corner(Enumerable.Max));
+        Vector3Int Corner(Func<IEnumerable<int>, int> f) => new(f(tiles.Keys.Select(p => p.x)), f(tiles.Keys.Select(p => p.y)), f(tiles.Keys.Select(p => p.z)));
 
         public bool HasTile(Vector3Int p) => tiles.ContainsKey(p);
         public TileBase GetTile(Vector3Int p) => tiles.GetValueOrDefault(p);
@@ -201,7 +166,6 @@ namespace UnityEngine.Tilemaps
     }
 
     public class TileBase : Object { }
-
     public class AnimatedTile : TileBase { }
 }
 
@@ -215,10 +179,6 @@ namespace UnityEngine.SceneManagement
 
 namespace UnityEngine.EventSystems
 {
-    public interface IPointerClickHandler
-    {
-        void OnPointerClick(PointerEventData eventData);
-    }
-
+    public interface IPointerClickHandler { void OnPointerClick(PointerEventData eventData); }
     public class PointerEventData { }
 }
