@@ -42,10 +42,10 @@ public static class Game
 
     public static void Start()
     {
-        Engine.scenes["Title"] = Title;
+        SceneManager.scenes["Title"] = Title;
         // On Level 1 the ice lies one row above the player's row, as BreakingIce reads it.
-        Engine.scenes["Level1"] = () => Level(Level1, 1f, 1, "Level 1", "0/12");
-        Engine.scenes["Level2"] = () => Level(Level2, 1.021f, 0, "Level 2", "0/19");
+        SceneManager.scenes["Level1"] = () => Level(Level1, 1f, 1, "Level 1", "0/12");
+        SceneManager.scenes["Level2"] = () => Level(Level2, 1.021f, 0, "Level 2", "0/19");
         SceneManager.LoadScene("Title");
         Settle();
     }
@@ -67,7 +67,7 @@ public static class Game
     static void Settle()
     {
         string Where() => string.Join(" ", Object.FindObjectsOfType<Transform>().Select(t => t.position));
-        for (string was = null, now = Where(); now != was || Engine.pending != null; was = now, now = Where())
+        for (string was = null, now = Where(); now != was || SceneManager.pending != null; was = now, now = Where())
             Engine.Frame(Frame);
     }
 
@@ -80,7 +80,7 @@ public static class Game
             shown = shown.Append($"cell {cell.x},{cell.y}");
         }
         var playing = Object.FindObjectsOfType<AudioSource>().Where(a => a.isPlaying).Select(a => a.name);
-        return string.Join(" | ", shown.Prepend(Engine.active).Append("playing: " + string.Join(", ", playing)));
+        return string.Join(" | ", shown.Prepend(SceneManager.active).Append("playing: " + string.Join(", ", playing)));
     }
 
     static void Title()

@@ -1,27 +1,26 @@
 // Stand-in for the Unity engine: only the members that the game and its start call.
-// Engine is the host's side: it registers scenes, loads them and runs frames.
+// Engine runs frames for the host, which registers its scenes with SceneManager.
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using UnityEngine.SceneManagement;
 
 namespace UnityEngine
 {
     public static class Engine
     {
         public static readonly List<GameObject> scene = new();
-        public static readonly Dictionary<string, Action> scenes = new();
-        public static string active, pending;
 
         // One frame: a pending load first, then Start for new scripts, then Update for all.
         public static void Frame(float seconds)
         {
-            if (pending != null)
+            if (SceneManager.pending != null)
             {
                 scene.RemoveAll(g => !g.kept);
-                active = pending;
-                pending = null;
-                scenes[active]();
+                SceneManager.active = SceneManager.pending;
+                SceneManager.pending = null;
+                SceneManager.scenes[SceneManager.active]();
             }
             Time.deltaTime = seconds * Time.timeScale;
             var scripts = Object.FindObjectsOfType<MonoBehaviour>();
@@ -173,7 +172,10 @@ namespace UnityEngine.SceneManagement
 {
     public static class SceneManager
     {
-        public static void LoadScene(string name) => Engine.pending = name;
+        public static readonly Dictionary<string, Action> scenes = new();
+        public static string active, pending;
+
+        public static void LoadScene(string name) => pending = name;
     }
 }
 
