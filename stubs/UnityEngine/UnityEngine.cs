@@ -71,7 +71,7 @@ namespace UnityEngine
     {
         public GameObject gameObject { get; internal set; }
         public Transform transform => gameObject.transform;
-        public override string name { get => gameObject.name; set => gameObject.name = value; }
+        public override string name => gameObject.name;
     }
 
     public class Transform : Component { public Vector3 position; public Transform parent; }
