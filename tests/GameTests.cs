@@ -38,6 +38,7 @@ public class GameTests
     {
         Assert.Equal("Level1 | Points:2 | 2/12 | Game Over | Level 1 | cell 1,3 | playing: music, moving, death", Keys("cda"));
         Assert.Equal(0, Time.timeScale);
+        Assert.StartsWith("Level1 | Points:2 | 2/12 | Game Over", Keys("d"));
     }
 
     [Fact]

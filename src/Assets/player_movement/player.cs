@@ -29,7 +29,7 @@ private void Start()
         transform.position=Vector3.MoveTowards(transform.position, hpivot.position,speed*Time.deltaTime);
         icon.position = Vector3.MoveTowards(icon.position, hpivot.position, speed * Time.deltaTime);
 
-        if (Vector3.Distance(transform.position,hpivot.position) <= 0.05f)
+        if (Vector3.Distance(transform.position,hpivot.position) <= 0.05f && Time.timeScale > 0)
         {
             if (Mathf.Abs(Input.GetAxisRaw("Horizontal"))==1f)
             {
