@@ -57,7 +57,7 @@ public class BreakingIce : MonoBehaviour
 
         if (thin_ice.GetTile(first_pos))
         {
-            if (thin_ice.GetTile(first_pos).name=="water")
+            if (thin_ice.GetTile(first_pos).name=="water" && Time.timeScale > 0)
             {
                 gm.PlayerDied();
             }
