@@ -24,9 +24,8 @@ public class BreakingIce : MonoBehaviour
 
         foreach (var pos in thin_ice.cellBounds.allPositionsWithin)
         {
-            var localPlace = new Vector3Int(pos.x, pos.y, pos.z);
-            var place = thin_ice.WorldToCell(localPlace);
-            if (thin_ice.HasTile(localPlace))
+            var place = thin_ice.WorldToCell(pos);
+            if (thin_ice.HasTile(pos))
             {
                 tileWorldLocations.Add(place);
 
@@ -36,8 +35,7 @@ public class BreakingIce : MonoBehaviour
             
     private Vector3Int First_pos(Transform pos)
     {
-        var playerpos = grid.WorldToCell(pos.position);
-        return playerpos;
+        return grid.WorldToCell(pos.position);
         
     }
 
