@@ -43,19 +43,19 @@ public class BreakingIce : MonoBehaviour
     void Update()
     {
         var breaker = grid.WorldToCell(Breaker_pos.position);
-        var first_pos = grid.WorldToCell(Player_pos.position);
+        var player = grid.WorldToCell(Player_pos.position);
         
         if (currentlvl.text == "Level 1")
         {
             //il player e il breaker si trovano uno sotto l'altro poichè e presente un pavimento che i 2 non possono alterare, per iterare
             //sulle istanze di ghiaccio che gli stanno sotto li incremento di uno per fargli percorrere i punti di ghiaccio
             breaker.y += 1;
-            first_pos.y += 1;
+            player.y += 1;
         }
 
-        if (thin_ice.GetTile(first_pos))
+        if (thin_ice.GetTile(player))
         {
-            if (thin_ice.GetTile(first_pos).name=="water" && Time.timeScale > 0)
+            if (thin_ice.GetTile(player).name=="water" && Time.timeScale > 0)
             {
                 gm.PlayerDied();
             }
@@ -63,10 +63,10 @@ public class BreakingIce : MonoBehaviour
         //decremento nuovamente di uno per riportare al corretto posizionamento il player
         if (currentlvl.text == "Level 1")
         {
-            first_pos.y -= 1;
+            player.y -= 1;
         }
 
-        if (f_tile[0] != first_pos)
+        if (f_tile[0] != player)
         {
             
             thin_ice.SetTile(breaker, water);
